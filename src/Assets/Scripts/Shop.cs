@@ -6,15 +6,21 @@ public class Shop : MonoBehaviour
 
     public Material[] ballSkins, mapSkins;
     public GameObject freeCoinsPanel, container;
+    System.Action reward;
 
     void Start()
     {
-        Messenger.AddListener(EventTypeCode._eventCodeIndex5, () =>
+        Messenger.AddListener(EventTypeCode._eventCodeIndex5, reward = () =>
         {
             PlayerPrefs.SetInt(Main._crystals, PlayerPrefs.GetInt(Main._crystals) + 50);
             FindObjectOfType<Main>().UpdateCrystals();
             freeCoinsPanel.SetActive(false);
         });
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener(EventTypeCode._eventCodeIndex5, reward);
     }
 
     public void showADSReward()
