@@ -10,6 +10,7 @@ public class DailyRewards : MonoBehaviour
     public Text timerText;
     public Button collectText;
     public Text[] dayTexts;
+    public string url = "http://time-service.example/getdate.php";
 
     private int rewardMoney;
     private bool getData;
@@ -29,7 +30,7 @@ public class DailyRewards : MonoBehaviour
     {
         bool rewardready = true;
         getData = false;
-        WWW www = new WWW("http://time-service.example/getdate.php");
+        WWW www = new WWW(url);
         yield return www;
 
         date = DateTime.Parse(www.text.Replace('/', ' '));
@@ -92,8 +93,8 @@ public class DailyRewards : MonoBehaviour
         if (PlayerPrefs.GetInt("FIRST_LAUNCH") != 0)
         {
             OpenPanel();
-            PlayerPrefs.SetInt("FIRST_LAUNCH", 1);
         }
+        PlayerPrefs.SetInt("FIRST_LAUNCH", 1);
 
         switch (day)
         {
