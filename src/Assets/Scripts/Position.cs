@@ -19,6 +19,7 @@ public class Position : MonoBehaviour
                     if (transform.GetChild(j).localPosition.x == a)
                     {
                         tryAgain = true;
+                        break;
                     }
                     else
                     {
