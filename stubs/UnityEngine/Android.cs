@@ -47,8 +47,8 @@ namespace UnityEngine
         public override T Call<T>(string methodName, params object[] args)
         {
             Console.WriteLine("activity " + methodName + "(" + string.Join(", ", args.Select(Show)) + ")");
-            GameObject sdk = Engine.Find("SDKManager").FirstOrDefault();
-            if (methodName == "UShowReward" && sdk != null) Engine.Send(sdk, "onAdClick", args[0].ToString());
+            GameObject sdk = methodName == "UShowReward" ? Engine.Find("SDKManager").FirstOrDefault() : null;
+            if (sdk != null) Engine.Send(sdk, "onAdClick", args[0].ToString());
             if (methodName == "UQuitGame") Application.Quit();
             object answer = methodName == "UChannel" ? Environment.GetEnvironmentVariable("AD_CHANNEL") ?? string.Empty : null;
             return answer is T t ? t : default(T);
