@@ -79,6 +79,7 @@ public class MenuTests : GameTest
     public void AdsAreAskedOnStartOnActionsAndOnTime()
     {
         Assert.Contains("activity UShowInterstitialAd(1)\nactivity UShowNativeBanner()", Run("wait 1.5"));
+        Assert.Same(UnityEngine.Object.FindObjectOfType<SDKManager>(), SDKManager.GetInstance());
         Assert.Contains("activity UShowInterstitialAd(3)", Run("click Main OpenShop"));
         Assert.Contains("activity UShowInterstitialAd(4)", Run("click Main OnMusicButton"));
         Assert.Contains("activity UShowInterstitialAd(1)", Run("click GameManager StartGame"));

@@ -115,7 +115,7 @@ public class SDKManager : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new SDKManager();
+            instance = FindObjectOfType<SDKManager>();
         }
         return instance;
     }
