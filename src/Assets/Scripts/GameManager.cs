@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
         ScoreManager._instance.gm = this;
         if (PlayerPrefs.GetInt(Main._highScore) > 4)
         {
-            recordMesh.transform.position = new Vector3(0f, 1f, (int)(PlayerPrefs.GetInt(Main._highScore) * 2));
+            recordMesh.transform.position = new Vector3(0f, 1f, PlayerPrefs.GetInt(Main._highScore) * 2);
         }
         pastStages = new List<int>();
         
