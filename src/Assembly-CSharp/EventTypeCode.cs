@@ -1,5 +1,5 @@
 /// <summary>
-/// 广告事件码: 视频广告的 id, 也是 Messenger 的事件名
+/// 广告事件码: 广告的 id, 也是 Messenger 的事件名
 /// </summary>
 public static class EventTypeCode
 {

@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour
         if (!isPaused)
             return;
 
-		FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._CHAPING, "1", "点击开始游戏弹出广告", EventTypeCodeRewardADSCode.NONE);
+		FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._CHAPING, EventTypeCode._eventCodeIndex, "点击开始游戏弹出广告", EventTypeCodeRewardADSCode.NONE);
 			
         isPaused = false;
         menuUI.GetComponent<Animator>().Play("MenuOut");
@@ -111,7 +111,7 @@ public class GameManager : MonoBehaviour
     public void NewGame()
     {
         Application.LoadLevel(0);
-		FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._CHAPING, "1", "点击重玩游戏弹出广告", EventTypeCodeRewardADSCode.NONE);
+		FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._CHAPING, EventTypeCode._eventCodeIndex, "点击重玩游戏弹出广告", EventTypeCodeRewardADSCode.NONE);
     }
 
     void DeactivateMenu()

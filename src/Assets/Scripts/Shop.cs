@@ -25,7 +25,7 @@ public class Shop : MonoBehaviour
 
     public void showADSReward()
     {
-        FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._SHIPIN, "5", "点击免费金币弹出广告", EventTypeCodeRewardADSCode.NONE);
+        FindObjectOfType<SDKManager> ().ShowAdvertising (ShowAdvertisingCode._SHIPIN, EventTypeCode._eventCodeIndex5, "点击免费金币弹出广告", EventTypeCodeRewardADSCode.NONE);
     }
 
     // Update is called once per frame
